@@ -1,0 +1,26 @@
+using System;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Json;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Security;
+using System.Security.Permissions;
+using System.Windows.Forms;
+
+namespace user
+{
+    /// <summary>
+    /// Without a DataContract attribute this type is not a data contract, so the DataMember on
+    /// DomainGuid is not honored.
+    /// </summary>
+    public class RegisterAdminResult : Result
+    {
+        private Guid _domainid = Guid.Empty;
+
+        [DataMember(Order = 3)]public Guid DomainGuid
+        {
+            get { return _domainid; }
+            set { _domainid = value; }
+        }
+
+    }
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Json;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Security;
+using System.Security.Permissions;
+using System.Windows.Forms;
+
+namespace user
+{
+    /// <summary>
+    /// Null when the reply carries no ShareList member.
+    /// </summary>
+    [DataContract(Namespace="")]
+    public class ShareResult : Result
+    {
+        private List<Share> _meta = null;
+        [DataMember(Order = 3)]public List<Share> ShareList
+        {
+            get { return _meta; }
+            set { _meta = value; }
+        }
+
+    }
+
+}
