@@ -7,7 +7,6 @@ using System.Xml;
 using System.Runtime.Serialization;
 using System.Web;
 using System.Diagnostics;
-using Interfaces;
 
 
 namespace GCEAutomation
