@@ -6,17 +6,27 @@ namespace FenriRio.Tests
 {
     public class ContactTests
     {
+        /// <summary>
+        /// Saves the master settings, creates client 1's tenant, then its contact's user through
+        /// the contact tab.
+        /// </summary>
+        static Control CreateUser(TestHost t)
+        {
+            t.ConfigTab(TestHost.AdminPassword);
+            TenantTests.CreateTenant(t, 1, "admin@contoso.example");
+            Control tab = t.Show(t.Loaded.Tabs2.ContactInit(1));
+            TestHost.Find<TextBox>(tab, "txtPassword").Text = "first-pw";
+            TestHost.Find<NumericUpDown>(tab, "numQuotaGB").Value = 3;
+            TestHost.Click(tab, "btnCreate");
+            return tab;
+        }
+
         [Fact]
         public void ContactTabCreatesLinksManagesAndDeletesTheUser()
         {
             using (TestHost t = new TestHost())
             {
-                t.ConfigTab(TestHost.AdminPassword);
-                TenantTests.CreateTenant(t, 1, "admin@contoso.example");
-                Control tab = t.Show(t.Loaded.Tabs2.ContactInit(1));
-                TestHost.Find<TextBox>(tab, "txtPassword").Text = "first-pw";
-                TestHost.Find<NumericUpDown>(tab, "numQuotaGB").Value = 3;
-                TestHost.Click(tab, "btnCreate");
+                Control tab = CreateUser(t);
                 Assert.Equal("User created.", TestHost.Status(tab));
                 Guid userId = Guid.Parse(t.Link("TalroNo_Contact_GUID", 1));
                 Assert.Equal(userId.ToString(), TestHost.Find<Label>(tab, "lblUser").Text);
@@ -68,11 +78,7 @@ namespace FenriRio.Tests
         {
             using (TestHost t = new TestHost())
             {
-                t.ConfigTab(TestHost.AdminPassword);
-                TenantTests.CreateTenant(t, 1, "admin@contoso.example");
-                Control tab = t.Show(t.Loaded.Tabs2.ContactInit(1));
-                TestHost.Find<TextBox>(tab, "txtPassword").Text = "first-pw";
-                TestHost.Click(tab, "btnCreate");
+                Control tab = CreateUser(t);
                 TestHost.Click(tab, "btnReset");
                 Assert.Equal("Resetting the password failed : Password is empty", TestHost.Status(tab));
                 Assert.NotNull(t.SignIn("ana@contoso.example", "first-pw"));
