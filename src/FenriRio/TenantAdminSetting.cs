@@ -146,6 +146,8 @@ namespace FenriRio
             if (r.Success)
             {
                 Common.SetLink(objHost, Common.TenantField, clientId, Guid.Empty);
+                objHost.SetSQL("UPDATE extrafielddata d JOIN extrafield f ON f.ID=d.ExtraFieldID JOIN contacts c ON c.ContactID=d.ID " +
+                    "SET d.Value=@p2 WHERE f.Name=@p0 AND c.ClientID=@p1", Common.ContactField, clientId, "");
                 Common.Log("Tenant " + tenantId + " of client " + clientId + " deleted");
             }
             Report(r, "Deleting the tenant failed", "Tenant deleted.");

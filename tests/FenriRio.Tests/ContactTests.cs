@@ -62,6 +62,19 @@ namespace FenriRio.Tests
         }
 
         [Fact]
+        public void DeletingTheTenantUnlinksTheClientsContacts()
+        {
+            using (TestHost t = new TestHost())
+            {
+                CreateUser(t);
+                TestHost.Click(t.Show(t.Loaded.Tabs.ClientInit(1)), "btnDelete");
+                Assert.Equal("", t.Link("TalroNo_Contact_GUID", 1));
+                TenantTests.CreateTenant(t, 1, "owner@contoso.example");
+                Assert.True(TestHost.Has(t.Show(t.Loaded.Tabs2.ContactInit(1)), "btnCreate"));
+            }
+        }
+
+        [Fact]
         public void ContactOfClientWithoutTenantGetsNoCreate()
         {
             using (TestHost t = new TestHost())
