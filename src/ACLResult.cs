@@ -29,6 +29,7 @@ namespace user
         public override void FromJson(Dictionary<string, object> JsonObj)
         {
             base.FromJson(JsonObj);
+            JsonObj = Unwrap(JsonObj);
 
             String key = "ACLList";
 

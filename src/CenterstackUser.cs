@@ -658,7 +658,7 @@ namespace user
 
             if (AnotherResult == null)
                 return;
-            if (AnotherResult.reason == null)
+            if (String.IsNullOrEmpty(AnotherResult.reason))
                 return;
 
             this.reason += " : ";
@@ -671,8 +671,8 @@ namespace user
         public virtual void FromJson(Dictionary<string, object> JsonObj)
         {
             string k = null;
-            // A dictionary with exactly one key is treated as a wrapper object, and parsing
-            // continues inside it. The cast throws if that single value is not itself an object.
+            // A dictionary with exactly one key is treated as a wrapper object when that single
+            // value is itself an object, and parsing continues inside it.
             if (JsonObj.Count == 1)
             {
                 foreach (string key in JsonObj.Keys)
@@ -680,7 +680,7 @@ namespace user
                     k = key;
                     break;
                 }
-                JsonObj = (Dictionary<string, object>)JsonObj[k];
+                JsonObj = JsonObj[k] as Dictionary<string, object> ?? JsonObj;
             }
 
             k = "Success";
@@ -716,6 +716,19 @@ namespace user
                 {
                 }
             }
+        }
+        /// <summary>
+        /// The dictionary that FromJson reads its keys from, so that derived classes read theirs
+        /// from the same one: the value of a single wrapper key, or the dictionary itself.
+        /// </summary>
+        protected static Dictionary<string, object> Unwrap(Dictionary<string, object> JsonObj)
+        {
+            if (JsonObj.Count == 1)
+            {
+                foreach (object inner in JsonObj.Values)
+                    return inner as Dictionary<string, object> ?? JsonObj;
+            }
+            return JsonObj;
         }
         /// <summary>
         /// Reads Success, Reason and Context from an XML reply. The "//" path searches the whole
@@ -789,6 +802,7 @@ namespace user
             // The base call sets Success, Reason and Context first, so a list that fails to parse
             // midway still leaves those fields filled in.
             base.FromJson(JsonObj);
+            JsonObj = Unwrap(JsonObj);
 
             string k = "Tenants";
             if (JsonObj.ContainsKey(k))

@@ -189,6 +189,7 @@ namespace user
 		public override void  FromJson(Dictionary<String, Object> JsonObj)
 		{
 			base.FromJson(JsonObj);
+			JsonObj = Unwrap(JsonObj);
 
 			string jsonKey = "Path";
 			if (JsonObj.ContainsKey(jsonKey))

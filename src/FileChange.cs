@@ -180,6 +180,15 @@ namespace user
             set { pollinterval = value; }
         }
 
+        /// <summary>
+        /// Deserialization skips field initializers, so the default PollingInterval is set here.
+        /// </summary>
+        [OnDeserializing]
+        void OnDeserializing(StreamingContext context)
+        {
+            pollinterval = 10000;
+        }
+
         private List<FileSysNotification> selfchanges = null;
         /// <summary>
         /// Shares Order 6 with PollingInterval, and the two endpoints share Order 7, so

@@ -473,11 +473,11 @@ namespace user
                     {
                     }
 
-                    // Values above Int32.MaxValue are folded down by 4294967295, e.g. 4294967294
-                    // becomes -1 and 4294967295 becomes 0.
+                    // Values above Int32.MaxValue wrap to the negative 32-bit value, folded down by
+                    // 4294967296, e.g. 4294967294 becomes -2 and 4294967295 becomes -1.
                     if (tempVersion > 2147483647)
                     {
-                        tempVersion = tempVersion - 4294967295;
+                        tempVersion = tempVersion - 4294967296;
                     }
                     Version = tempVersion;
 

@@ -8,10 +8,7 @@ using System.Windows.Forms;
 
 namespace user
 {
-    /// <summary>
-    /// Without a DataContract attribute this type is not a data contract, so the DataMember on
-    /// DomainGuid is not honored.
-    /// </summary>
+    [DataContract(Namespace = "")]
     public class RegisterAdminResult : Result
     {
         private Guid _domainid = Guid.Empty;

@@ -807,6 +807,15 @@ namespace user
             }
         }
 
+        /// <summary>
+        /// Deserialization skips field initializers, so the map is created here.
+        /// </summary>
+        [OnDeserializing]
+        void OnDeserializing(StreamingContext context)
+        {
+            _SuffixMap = new Dictionary<string, int>();
+        }
+
         bool _FullScan_ScanFileEtag = false;
         [DataMember(Order = 33)]
         public bool FullScan_ScanFileEtag
@@ -1204,6 +1213,7 @@ namespace user
                 JsonObj = JsonObj[KeyMain] as Dictionary<string, object>;
 
             base.FromJson(JsonObj);
+            JsonObj = Unwrap(JsonObj);
 
             string key = "Cookie";
 
@@ -1361,12 +1371,12 @@ namespace user
         }
 
         /// <summary>
-        /// Unlike the login results, no wrapper key is unwrapped here. The Guid key must be at the
-        /// top level.
+        /// The Guid key is read where the base fields are, inside a single wrapper key if any.
         /// </summary>
         public override void FromJson(Dictionary<string, object> JsonObj)
         {
             base.FromJson(JsonObj);
+            JsonObj = Unwrap(JsonObj);
 
             string key = "Guid";
 

@@ -137,6 +137,15 @@ namespace user
             set { _Delay = value; }
         } 
 
+        /// <summary>
+        /// Deserialization skips field initializers, so the default Delay is set here.
+        /// </summary>
+        [OnDeserializing]
+        void OnDeserializing(StreamingContext context)
+        {
+            _Delay = 30;
+        }
+
     }
 
 }

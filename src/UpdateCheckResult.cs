@@ -47,6 +47,7 @@ namespace user
         public override void FromJson(Dictionary<String, Object> JsonObj)
         {
             base.FromJson(JsonObj);
+            JsonObj = Unwrap(JsonObj);
             string jsonKey = String.Empty;
 
             jsonKey = "PublishedVersion";

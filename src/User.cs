@@ -191,11 +191,11 @@ namespace user
                 // oversized tag. That exception leaves this constructor uncaught.
                 long v = Int64.Parse(s);
 
-                // Values above Int32.MaxValue are shifted down by UInt32.MaxValue (4294967295).
-                // For example, 3000000000 becomes -1294967295, while 2147483647 is kept as is.
+                // Values above Int32.MaxValue wrap to the negative 32-bit value, shifted down by
+                // 2^32. For example, 3000000000 becomes -1294967296, while 2147483647 is kept as is.
                 if (v > Int32.MaxValue)
                 {
-                    v = v - UInt32.MaxValue;
+                    v = v - UInt32.MaxValue - 1;
                 }
 
                 Version = v;
@@ -258,6 +258,7 @@ namespace user
         public override void FromJson(System.Collections.Generic.Dictionary<string, Object> JsonObj)
         {
             base.FromJson(JsonObj);
+            JsonObj = Unwrap(JsonObj);
 
             string key = "UserList";
             if (JsonObj.ContainsKey(key))
@@ -308,19 +309,19 @@ namespace user
         SingleUser _user = null;
 
         /// <summary>
-        /// A "User" value that is not a dictionary becomes null through the "as" cast.
-        /// SingleUser.FromJson then throws on ContainsKey, and _user is left as an empty
-        /// SingleUser.
+        /// A "User" value that is not a dictionary leaves _user as an empty SingleUser.
         /// </summary>
         public override void FromJson(System.Collections.Generic.Dictionary<string, Object> JsonObj)
         {
             base.FromJson(JsonObj);
+            JsonObj = Unwrap(JsonObj);
 
             string key = "User";
             if (JsonObj.ContainsKey(key))
             {
                 _user = new SingleUser();
-                _user.FromJson(JsonObj["User"] as System.Collections.Generic.Dictionary<string, object>);
+                if (JsonObj["User"] is System.Collections.Generic.Dictionary<string, object>)
+                    _user.FromJson(JsonObj["User"] as System.Collections.Generic.Dictionary<string, object>);
             }
         }
     }
@@ -356,6 +357,7 @@ namespace user
         public override void FromJson(System.Collections.Generic.Dictionary<string, Object> JsonObj)
         {
             base.FromJson(JsonObj);
+            JsonObj = Unwrap(JsonObj);
 
             string key = "FirstName";
             if (JsonObj.ContainsKey(key))
@@ -700,16 +702,16 @@ namespace user
                 {
                     date = date.Replace(@"/Date(", string.Empty).Replace(@")/", string.Empty);
                     // Everything from the first '+' is cut, or from the first '-' when there is no
-                    // '+'. A value with neither sign makes Remove(-1) throw; the catch below then
-                    // returns default(DateTime). A leading minus sign is found at index 0, which
-                    // leaves an empty string.
+                    // '+'. A value with no offset is kept whole. A leading minus sign is no offset,
+                    // so "-5" is kept, and so is "-5-0200", whose failed parse below gives 0.
                     int endOfNum = date.IndexOf(@"+");
                     if (endOfNum < 0)
                         endOfNum = date.IndexOf(@"-");
 
                     long dataTimetest = 0;
 
-                    date = date.Remove(endOfNum);
+                    if (endOfNum > 0)
+                        date = date.Remove(endOfNum);
                     // A failed parse leaves 0, so unparsable digits give 1970-01-01 rather than an
                     // exception.
                     Int64.TryParse(date, out dataTimetest);
@@ -1037,12 +1039,11 @@ namespace user
         }
 
         /// <summary>
-        /// Every key starts with "//", so each lookup searches the whole document from its root,
-        /// not only the subtree of node. The first match in document order is used.
+        /// Each key is a child element of node, so each user in a list reads its own fields.
         /// </summary>
         public virtual void FromXML(XmlNode node)
         {
-            string key = "//FirstName";
+            string key = "FirstName";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1055,7 +1056,7 @@ namespace user
                 }
             }
 
-            key = "//LastName";
+            key = "LastName";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1068,7 +1069,7 @@ namespace user
                 }
             }
 
-            key = "//Email";
+            key = "Email";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1081,7 +1082,7 @@ namespace user
                 }
             }
 
-            key = "//LastVisit";
+            key = "LastVisit";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1095,7 +1096,7 @@ namespace user
                 }
             }
 
-            key = "//Created";
+            key = "Created";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1110,7 +1111,7 @@ namespace user
 
             }
 
-            key = "//AssignedServer";
+            key = "AssignedServer";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1123,7 +1124,7 @@ namespace user
                 }
             }
 
-            key = "//UserGuid";
+            key = "UserGuid";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1136,7 +1137,7 @@ namespace user
                 }
             }
 
-            key = "//IsAdmin";
+            key = "IsAdmin";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1152,7 +1153,7 @@ namespace user
                 }
             }
 
-            key = "//IsGuest";
+            key = "IsGuest";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1165,7 +1166,7 @@ namespace user
                 }
             }
 
-            key = "//TrialEndTime";
+            key = "TrialEndTime";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1178,7 +1179,7 @@ namespace user
                 }
             }
 
-            key = "//IsActivated";
+            key = "IsActivated";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1191,7 +1192,7 @@ namespace user
                 }
             }
 
-            key = "//IsDeleted";
+            key = "IsDeleted";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1204,7 +1205,7 @@ namespace user
                 }
             }
 
-            key = "//DomainId";
+            key = "DomainId";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1219,7 +1220,7 @@ namespace user
 
 
 
-            key = "//IsRootAdmin";
+            key = "IsRootAdmin";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1232,7 +1233,7 @@ namespace user
                 }
             }
 
-            key = "//Quota";
+            key = "Quota";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1247,7 +1248,7 @@ namespace user
                 }
             }
 
-            key = "//QuotaUsed";
+            key = "QuotaUsed";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1260,7 +1261,7 @@ namespace user
                 }
             }
 
-            key = "//EnforceQuotaOnClient";
+            key = "EnforceQuotaOnClient";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1273,7 +1274,7 @@ namespace user
                 }
             }
 
-            key = "//IsADUser";
+            key = "IsADUser";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1286,7 +1287,7 @@ namespace user
                 }
             }
 
-            key = "//UserType";
+            key = "UserType";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1299,7 +1300,7 @@ namespace user
                 }
             }
 
-            key = "//DisableClientSideCache";
+            key = "DisableClientSideCache";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1312,7 +1313,7 @@ namespace user
                 }
             }
 
-            key = "//ForceVersioned";
+            key = "ForceVersioned";
             if (node.SelectNodes(key).Count > 0)
             {
                 try
@@ -1325,7 +1326,7 @@ namespace user
                 }
             }
 
-            key = "//ForceOffline";
+            key = "ForceOffline";
             if (node.SelectNodes(key).Count > 0)
             {
                 try

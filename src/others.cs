@@ -238,6 +238,7 @@ namespace user
             // The base fields are filled first, so a key read below with the same name takes the
             // last word.
             base.FromJson(JsonObj);
+            JsonObj = Unwrap(JsonObj);
             string key = "Status";
             if (JsonObj.ContainsKey(key))
             {
@@ -482,8 +483,8 @@ namespace user
                 {
                     _headers = new List<NamedValue>();
                 }
+                _headers.Add(nv);
             }
-            _headers.Add(nv);
         }
 
         /// <summary>
@@ -493,6 +494,7 @@ namespace user
         public override void FromJson(Dictionary<string, object> JsonObj)
         {
             base.FromJson(JsonObj);
+            JsonObj = Unwrap(JsonObj);
             string key = "StatusCode";
             if (JsonObj.ContainsKey(key))
             {

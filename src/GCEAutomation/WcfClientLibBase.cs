@@ -899,21 +899,25 @@ namespace GCEAutomation
             }
             try
             {
-                var resp = webRequest.GetResponse();
-                if (resp == null)
+                using (var resp = webRequest.GetResponse())
                 {
-                    return null;
+                    if (resp == null)
+                    {
+                        return null;
+                    }
+                    Stream respStream = resp.GetResponseStream();
+                    if (respStream == null)
+                    {
+                        return null;
+                    }
+                    // StreamReader with no encoding given detects a BOM and otherwise reads as UTF-8.
+                    using (var reader = new StreamReader(respStream))
+                    {
+                        string respString = reader.ReadToEnd();
+                        Trace.WriteLine(respString);
+                        return respString;
+                    }
                 }
-                Stream respStream = resp.GetResponseStream();
-                if (respStream == null)
-                {
-                    return null;
-                }
-                // StreamReader with no encoding given detects a BOM and otherwise reads as UTF-8.
-                var reader = new StreamReader(respStream);
-                string respString = reader.ReadToEnd();
-                Trace.WriteLine(respString);
-                return respString;
             }
             catch (WebException e)
             {

@@ -744,9 +744,6 @@ namespace GCEAutomation
             return RequestService<user.Result>("updateadminemail", WcfClientLibGCE2.RequestType.POST, jsonText);
         }
 
-        /// <summary>
-        /// OrgName is accepted but is not written to the request body.
-        /// </summary>
         public user.GuidResult CreateTenant(string OrgName, string FirstName, string LastName, string AdminEmail, string AdminPassword, int UserPlan, int StoragePlan, string ExpTime,
                                                 string StorageConfigure)
         {
@@ -759,6 +756,7 @@ namespace GCEAutomation
                 xmlWriter.WriteStartDocument();
 
                 xmlWriter.WriteStartElement("CreateTenant", WcfClientLibBase.defaultns);
+                xmlWriter.WriteElementString("OrgName", OrgName);
                 xmlWriter.WriteElementString("FirstName", FirstName);
                 xmlWriter.WriteElementString("LastName", LastName);
                 xmlWriter.WriteElementString("AdminEmail", AdminEmail);
@@ -1853,11 +1851,12 @@ namespace GCEAutomation
             {
                 // GetResponse throws WebException for non-success HTTP status codes. The outer
                 // catch turns that into Success = false with the exception message.
-                System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
-
-                // The whole response body is read into memory before parsing. The response and
-                // reader are not disposed here.
-                string ReadText = new StreamReader(response.GetResponseStream()).ReadToEnd();
+                string ReadText;
+                // The whole response body is read into memory before parsing, and the response is
+                // closed before it is parsed.
+                using (System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                    ReadText = reader.ReadToEnd();
 
                 if (responseType == WcfClientLibGCE2.ResponseType.JSON)
                 {

@@ -150,7 +150,8 @@ namespace TallanorService
                     SingleUser admin = NewUser(domain, args["FirstName"], args["LastName"], args["AdminEmail"], args["AdminPassword"], long.Parse(args["StoragePlan"]));
                     admin.IsAdmin = true;
                     tenants.Add(new GladTeam { DomainId = domain, AdminId = admin.UserGuid, FirstName = admin.FirstName, LastName = admin.LastName,
-                        Email = admin.Email, IsActivated = true, Quota = admin.Quota, QuotaUsed = 0, UserPlan = int.Parse(args["UserPlan"]).ToString() });
+                        Email = admin.Email, IsActivated = true, Quota = admin.Quota, QuotaUsed = 0, UserPlan = int.Parse(args["UserPlan"]).ToString(),
+                        Orgnization = args["OrgName"] });
                     return new GuidResult { Success = true, Guid = domain };
                 }
                 case "jsonenabletenant":

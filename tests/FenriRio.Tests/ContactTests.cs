@@ -31,6 +31,9 @@ namespace FenriRio.Tests
                 Guid userId = Guid.Parse(t.Link("TalroNo_Contact_GUID", 1));
                 Assert.Equal(userId.ToString(), TestHost.Find<Label>(tab, "lblUser").Text);
                 Assert.NotNull(t.SignIn("ana@contoso.example", "first-pw"));
+                user.SingleUser listed = t.SignIn(TestHost.AdminUser, TestHost.AdminPassword)
+                    .EnumTenantUser(t.Link("Talrono_Tenant_GUID", 1)).UserList.Find(x => x.UserGuid == userId);
+                Assert.InRange(listed.Created, DateTime.UtcNow.AddMinutes(-5), DateTime.UtcNow.AddMinutes(5));
 
                 // Reopened, the tab shows the linked user.
                 tab = t.Show(t.Loaded.Tabs2.ContactInit(1));

@@ -50,6 +50,24 @@ namespace FenriRio.Tests
             Assert.True(((Dictionary<string, object>)new JsonParser("{\"Success\":true}", true).Decode()).ContainsKey("success"));
         }
 
+        [Fact]
+        public void RepliesWrappedInOneKeyAreReadFromInside()
+        {
+            user.EnumTenantsResult tenants = new user.EnumTenantsResult();
+            tenants.FromJson((Dictionary<string, object>)Decode("{\"JsonEnumTenantsResult\":{\"Success\":true,\"Tenants\":[{\"Email\":\"a@b.example\"}]}}"));
+            Assert.True(tenants.Success);
+            Assert.Equal("a@b.example", tenants.Tenants[0].Email);
+
+            user.EnumUserResult users = new user.EnumUserResult();
+            users.FromJson((Dictionary<string, object>)Decode("{\"JsonEnumUserResult\":{\"Success\":true,\"UserList\":[{\"Email\":\"c@d.example\"}]}}"));
+            Assert.Equal("c@d.example", users.UserList[0].Email);
+
+            Guid id = Guid.NewGuid();
+            user.GuidResult created = new user.GuidResult();
+            created.FromJson((Dictionary<string, object>)Decode("{\"JsonCreateTenantResult\":{\"Success\":true,\"Guid\":\"" + id + "\"}}"));
+            Assert.Equal(id, created.Guid);
+        }
+
         [Theory]
         [InlineData("{\"a\":1")]
         [InlineData("[1,]")]

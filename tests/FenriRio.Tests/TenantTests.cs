@@ -37,6 +37,8 @@ namespace FenriRio.Tests
                 Assert.Equal("ana@contoso.example", team.Email);
                 Assert.Equal("5", team.UserPlan);
                 Assert.Equal(20 * GB, team.Quota);
+                Assert.Contains("\"Orgnization\":\"Contoso Dental\"", t.SignIn(TestHost.AdminUser, TestHost.AdminPassword)
+                    .HttpPostString(t.Url + "usermgmt.svc/gettenant", "<GetTenant><TenantId>" + tenant + "</TenantId></GetTenant>"));
 
                 // Reopened, the tab shows the linked tenant and its admin user.
                 tab = t.Show(t.Loaded.Tabs.ClientInit(1));
