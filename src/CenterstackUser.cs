@@ -670,20 +670,11 @@ namespace user
         /// </summary>
         public virtual void FromJson(Dictionary<string, object> JsonObj)
         {
-            string k = null;
             // A dictionary with exactly one key is treated as a wrapper object when that single
             // value is itself an object, and parsing continues inside it.
-            if (JsonObj.Count == 1)
-            {
-                foreach (string key in JsonObj.Keys)
-                {
-                    k = key;
-                    break;
-                }
-                JsonObj = JsonObj[k] as Dictionary<string, object> ?? JsonObj;
-            }
+            JsonObj = Unwrap(JsonObj);
 
-            k = "Success";
+            string k = "Success";
             if (JsonObj.ContainsKey(k))
             {
                 try
