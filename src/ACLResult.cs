@@ -43,9 +43,9 @@ namespace user
                 foreach (Object obj in Arr)
                 {
            
-                    ShareACL dentry = new ShareACL();
-                    dentry.FromJson((Dictionary<string, object>)obj);
-                    this.ACLList.Add(dentry);
+                    ShareACL aclEntry = new ShareACL();
+                    aclEntry.FromJson((Dictionary<string, object>)obj);
+                    this.ACLList.Add(aclEntry);
  
                 }
           }

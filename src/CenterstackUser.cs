@@ -808,9 +808,9 @@ namespace user
 
                 foreach (object o in lst)
                 {
-                    GladTeam mounting1 = new GladTeam();
-                    mounting1.FromJson((Dictionary<string, object>)o);
-                    this.Tenants.Add(mounting1);
+                    GladTeam tenant = new GladTeam();
+                    tenant.FromJson((Dictionary<string, object>)o);
+                    this.Tenants.Add(tenant);
                 }
             }
         }

@@ -24,13 +24,13 @@ namespace user
         /// </summary>
         long quota = 0;
         long used = 0;
-        bool _canwrite = true, _caread = true, _canwritefile = true, _isguest = false;
+        bool _canwrite = true, _canread = true, _canwritefile = true, _isguest = false;
         bool _disablever = false;
 
         UInt32 perm = FileItemPermFlag.GLAD_PERM_READ | FileItemPermFlag.GLAD_PERM_WRITE | FileItemPermFlag.GLAD_PERM_DELETE | FileItemPermFlag.GLAD_PERM_LIST;
         Int64 changever = 0;
         Int64 dchangever = 0;
-        bool _hasdeletd = false;
+        bool _hasdeleted = false;
         bool _HasSupportPreviewFile = false;
         bool _versioned = false;
 
@@ -106,8 +106,8 @@ namespace user
 		[DataMember(Order=9)]
 		public bool CanRead
 		{
-			get { return _caread; }
-			set { _caread = value; }
+			get { return _canread; }
+			set { _canread = value; }
 		}
 
 		[DataMember(Order = 9)]
@@ -159,8 +159,8 @@ namespace user
 		[DataMember(Order = 13)]
 		public bool HasDeleted
 		{
-			get { return _hasdeletd; }
-			set { _hasdeletd = value; }
+			get { return _hasdeleted; }
+			set { _hasdeleted = value; }
 		}
 		/// <summary>
 		/// FromJson never reads this key, so it only changes through the setter or the

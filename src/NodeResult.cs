@@ -17,12 +17,12 @@ namespace user
     {
         public DateTime m_CreateTime = DateTime.Now;
 
-        private string _Result;
+        private string _CmdResult;
         [DataMember(Order = 0)]
         public string CmdResult
         {
-            get { return _Result; }
-            set { _Result = value; }
+            get { return _CmdResult; }
+            set { _CmdResult = value; }
         }
 
         private string _CmdId;

@@ -81,16 +81,12 @@ namespace user
             set { _SelfUsed = value; }
         }
 
-        /// <summary>
-        /// The field is named _isAdmin but the member is exposed as IsRootAdmin; the serialized
-        /// name comes from the property.
-        /// </summary>
-        private bool _isAdmin = false;
+        private bool _isRootAdmin = false;
         [DataMember(Order = 9)]
         public bool IsRootAdmin
         {
-            get { return _isAdmin; }
-            set { _isAdmin = value; }
+            get { return _isRootAdmin; }
+            set { _isRootAdmin = value; }
         }
 
         private long _domainver = 0;

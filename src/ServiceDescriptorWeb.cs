@@ -322,9 +322,9 @@ namespace user
         /// another type leaves this instance unchanged. IsDir, FileSize and AccessControl are not
         /// copied.
         /// </summary>
-        public override void CopyFields(object o1)
+        public override void CopyFields(object o)
         {
-            TallanorStorageDescriptor peer = o1 as TallanorStorageDescriptor;
+            TallanorStorageDescriptor peer = o as TallanorStorageDescriptor;
 
             if (peer == null)
                 return;
@@ -467,15 +467,12 @@ namespace user
             }
         }
 
-        /// <summary>
-        /// Exposed as FullScan_TotalDomains, although the backing field name speaks of users.
-        /// </summary>
-        int _FullScan_TotalUsers = 0;
+        int _FullScan_TotalDomains = 0;
         [DataMember(Order = 3)]
         public int FullScan_TotalDomains
         {
-            get { return _FullScan_TotalUsers; }
-            set { _FullScan_TotalUsers = value; }
+            get { return _FullScan_TotalDomains; }
+            set { _FullScan_TotalDomains = value; }
         }
 
         int _FullScan_WorkOnUser = 0;

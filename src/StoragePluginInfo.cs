@@ -9,7 +9,7 @@ namespace user
     public class StoragePluginInfo:Result
     {
         bool _filemove = false;
-        bool _settimestame = false;
+        bool _settimestamp = false;
 
         [DataMember(Order = 1)]
         public bool FileMove
@@ -21,8 +21,8 @@ namespace user
         [DataMember(Order = 1)]
         public bool SetTimeStamp
         {
-            get { return _settimestame; }
-            set { _settimestame = value; }
+            get { return _settimestamp; }
+            set { _settimestamp = value; }
         }
 
     }

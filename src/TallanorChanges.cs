@@ -22,11 +22,11 @@ namespace user
         /// </summary>
         private string m_Trace = "";
 
-        private long m_ChangdId = 0;
+        private long m_ChangeId = 0;
         [DataMember(Order=0)]public long ChangeId
         {
-            get { return m_ChangdId; }
-            set { m_ChangdId = value; }
+            get { return m_ChangeId; }
+            set { m_ChangeId = value; }
         }
 
         private String m_UserId;

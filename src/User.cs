@@ -267,9 +267,9 @@ namespace user
                 UserList = new List<SingleUser>();
                 foreach (object obj in listObj)
                 {
-                    SingleUser pair = new SingleUser();
-                    pair.FromJson((System.Collections.Generic.Dictionary<string, object>)obj);
-                    UserList.Add(pair);
+                    SingleUser singleUser = new SingleUser();
+                    singleUser.FromJson((System.Collections.Generic.Dictionary<string, object>)obj);
+                    UserList.Add(singleUser);
                 }
             }
         }
@@ -286,11 +286,11 @@ namespace user
             if (node.SelectNodes(key).Count > 0)
             {
                 UserList = new List<SingleUser>();
-                foreach (XmlNode xmlpair in node.SelectNodes(key).Item(0).ChildNodes)
+                foreach (XmlNode xmlUser in node.SelectNodes(key).Item(0).ChildNodes)
                 {
-                    SingleUser pair = new SingleUser();
-                    pair.FromXML(xmlpair);
-                    UserList.Add(pair);
+                    SingleUser singleUser = new SingleUser();
+                    singleUser.FromXML(xmlUser);
+                    UserList.Add(singleUser);
                 }
             }
         }
@@ -708,21 +708,21 @@ namespace user
                     if (endOfNum < 0)
                         endOfNum = date.IndexOf(@"-");
 
-                    long dataTimetest = 0;
+                    long milliseconds = 0;
 
                     if (endOfNum > 0)
                         date = date.Remove(endOfNum);
                     // A failed parse leaves 0, so unparsable digits give 1970-01-01 rather than an
                     // exception.
-                    Int64.TryParse(date, out dataTimetest);
+                    Int64.TryParse(date, out milliseconds);
 
                     // The en-GB culture fixes how "1970,1,1" is read, whatever the machine culture
                     // is. The resulting DateTime has Kind Unspecified even though it counts from
                     // the UTC epoch.
-                    var startDate = new System.Globalization.CultureInfo("en-GB");
-                    DateTime startDateTime = DateTime.Parse("1970,1,1", startDate);
+                    var culture = new System.Globalization.CultureInfo("en-GB");
+                    DateTime startDateTime = DateTime.Parse("1970,1,1", culture);
 
-                    DateTimeInUTCFormat = startDateTime.AddMilliseconds(dataTimetest);
+                    DateTimeInUTCFormat = startDateTime.AddMilliseconds(milliseconds);
                 }
             }
             catch

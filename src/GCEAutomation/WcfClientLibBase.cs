@@ -191,16 +191,16 @@ namespace GCEAutomation
             }
         }
 
-        private string _sys_vercount = null;
+        private string _vercount = null;
         public string x_glad_vercount
         {
             get
             {
-                return _sys_vercount;
+                return _vercount;
             }
             set
             {
-                _sys_vercount = value;
+                _vercount = value;
             }
         }
 

@@ -122,8 +122,8 @@ namespace GCEAutomation
         /// </summary>
         public System.Guid LoggedInUserDomainId
         {
-            get { return g; }
-            set { g = value; }
+            get { return _loggedInUserDomainId; }
+            set { _loggedInUserDomainId = value; }
         }
 
         //Diagnostic API
@@ -1902,6 +1902,6 @@ namespace GCEAutomation
         /// <summary>
         /// The storage behind LoggedInUserDomainId. It is Guid.Empty until it is set.
         /// </summary>
-        private Guid g;
+        private Guid _loggedInUserDomainId;
     }
 }
