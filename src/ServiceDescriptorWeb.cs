@@ -462,8 +462,7 @@ namespace user
         {
             get
             {
-                TimeSpan ts = FullScan_LastFinish.Subtract(FullScan_LastStart);
-                return ts;
+                return FullScan_LastFinish.Subtract(FullScan_LastStart);
             }
         }
 

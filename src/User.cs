@@ -1088,7 +1088,7 @@ namespace user
                 try
                 {
                     string temp = node.SelectNodes(key).Item(0).InnerText;
-                    this.LastVisit = ConvertToDate(temp); ;
+                    this.LastVisit = ConvertToDate(temp);
                 }
                 catch (Exception)
                 {

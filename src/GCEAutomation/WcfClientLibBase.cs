@@ -499,7 +499,7 @@ namespace GCEAutomation
         {
             if (x_glad_token != null)
             {
-                webRequest.Headers["x-glad-token"] = (string)x_glad_token;
+                webRequest.Headers["x-glad-token"] = x_glad_token;
             }
             if (x_glad_storeconfig != null)
             {
@@ -848,7 +848,7 @@ namespace GCEAutomation
                     }
                     finally
                     {
-                        if (xmlReader != null) ((IDisposable)xmlReader).Dispose();
+                        if (xmlReader != null) xmlReader.Dispose();
                     }
                 }
             }

@@ -251,8 +251,6 @@ namespace GCEAutomation
         public user.SingleUserResult JsonQueryUserByEmail(string email)
         {
             string jsonText = string.Empty;
-            // This local is never sent or returned. The service call's result is returned instead.
-            user.SingleUserResult r = new user.SingleUserResult();
 
             using (System.IO.MemoryStream strm = new System.IO.MemoryStream())
             {
@@ -690,7 +688,6 @@ namespace GCEAutomation
         public user.Result SetTenantStorageConfig(System.Guid TenantId, string StorageConfig)
         {
             string jsonText = string.Empty;
-            user.Result r = new user.Result();
             using (System.IO.MemoryStream strm = new System.IO.MemoryStream())
             {
                 System.Xml.XmlTextWriter xmlWriter = new System.Xml.XmlTextWriter(strm, new System.Text.UTF8Encoding());
@@ -1180,7 +1177,6 @@ namespace GCEAutomation
         public user.Result SetUserAssignedZone(System.Guid UserID, string ZoneName)
         {
             string jsonText = string.Empty;
-            user.Result r = new user.Result();
 
             using (System.IO.MemoryStream strm = new System.IO.MemoryStream())
             {
@@ -1284,8 +1280,7 @@ namespace GCEAutomation
                     jsonText = sr.ReadToEnd();
                 }
             }
-            user.EnumUserResult TempResult = RequestService<user.EnumUserResult>("enumactiveuser", WcfClientLibGCE2.RequestType.POST, jsonText, true, ResponseType.XML);
-            return TempResult;
+            return RequestService<user.EnumUserResult>("enumactiveuser", WcfClientLibGCE2.RequestType.POST, jsonText, true, ResponseType.XML);
         }
 
         /// <summary>
