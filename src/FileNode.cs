@@ -36,9 +36,9 @@ namespace user
         string EDTTagField = "";
 
         /// <summary>
-        /// 3 is ACE_READ | ACE_WRITE, so a new node allows both until SetACE clears a bit.
+        /// A new node allows both reading and writing until SetACE clears a bit.
         /// </summary>
-        Int32 AccessControlField = 3;
+        Int32 AccessControlField = ACE_READ | ACE_WRITE;
         string _rawkey;
 
         public const int ATTR_NORMAL = 0;
@@ -475,7 +475,7 @@ namespace user
 
                     // Values above Int32.MaxValue wrap to the negative 32-bit value, folded down by
                     // 4294967296, e.g. 4294967294 becomes -2 and 4294967295 becomes -1.
-                    if (tempVersion > 2147483647)
+                    if (tempVersion > Int32.MaxValue)
                     {
                         tempVersion = tempVersion - 4294967296;
                     }
