@@ -626,8 +626,10 @@ namespace GCEAutomation
             return RequestService<user.Result>("settenantstorageplangb", WcfClientLibGCE2.RequestType.POST, jsonText);
         }
 
-
-        public user.Result ResetUserPassword2_duplicate(string UserName, string Password)
+        /// <summary>
+        /// Sends the same request as ResetUserPassword without its local check for empty input.
+        /// </summary>
+        public user.Result ResetUserPasswordUnchecked(string UserName, string Password)
         {
             string jsonText = string.Empty;
             using (System.IO.MemoryStream strm = new System.IO.MemoryStream())
