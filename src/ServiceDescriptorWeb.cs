@@ -548,13 +548,13 @@ namespace user
         /// <summary>
         /// Exposed under a FolderScan_ name while the backing field uses FullScan_.
         /// </summary>
-        int _FullScan_TotalDomainHasActivities = 0;
+        int _FolderScan_TotalDomainHasActivities = 0;
 
         [DataMember(Order = 9)]
         public int FolderScan_TotalDomainHasActivities
         {
-            get { return _FullScan_TotalDomainHasActivities; }
-            set { _FullScan_TotalDomainHasActivities = value; }
+            get { return _FolderScan_TotalDomainHasActivities; }
+            set { _FolderScan_TotalDomainHasActivities = value; }
         }
 
         int _FolderScan_WorkOnDomain = 0;
@@ -1358,12 +1358,12 @@ namespace user
             }
         }
 
-        double _ts = 0;
+        double _lapseSeconds = 0;
         [DataMember(Order = 4)]
         public double LapseSeconds
         {
-            get { return _ts; }
-            set { _ts = value; }
+            get { return _lapseSeconds; }
+            set { _lapseSeconds = value; }
         }
 
         /// <summary>
