@@ -13,6 +13,7 @@ namespace FenriRio
     {
         public const string TenantField = "Talrono_Tenant_GUID";
         public const string ContactField = "TalroNo_Contact_GUID";
+        public const long GB = 1024L * 1024 * 1024;
 
         /// <summary>
         /// Appends one entry to FenriRio.log in the temp folder.

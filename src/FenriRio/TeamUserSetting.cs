@@ -11,7 +11,6 @@ namespace FenriRio
     /// </summary>
     public class TeamUserSetting : UserControl
     {
-        const long GB = 1024L * 1024 * 1024;
         IControlCenter objHost;
         ContactInfo contact;
         WcfClientLibGCE2 client;
@@ -73,7 +72,7 @@ namespace FenriRio
             Common.AddRow(layout, "User", new Label { Name = "lblUser", Text = userId.ToString(), AutoSize = true });
             Common.AddRow(layout, "Email", new Label { Name = "lblEmail", Text = u.Email, AutoSize = true });
             Common.AddRow(layout, "Enabled", new Label { Name = "lblEnabled", Text = u.IsActivated ? "Yes" : "No", AutoSize = true });
-            Common.AddRow(layout, "Quota (GB)", numQuotaGB).Value = Math.Min(u.Quota / GB, numQuotaGB.Maximum);
+            Common.AddRow(layout, "Quota (GB)", numQuotaGB).Value = Math.Min(u.Quota / Common.GB, numQuotaGB.Maximum);
             txtPassword = Common.AddRow(layout, "New password", new TextBox { Name = "txtPassword", PasswordChar = '*' });
             FlowLayoutPanel buttons = new FlowLayoutPanel { AutoSize = true };
             buttons.Controls.Add(Common.NewButton("btnApply", "Apply", OnApply));

@@ -11,7 +11,6 @@ namespace FenriRio
     /// </summary>
     public class TenantAdminSetting : UserControl
     {
-        const long GB = 1024L * 1024 * 1024;
         IControlCenter objHost;
         int clientId;
         string clientName;
@@ -75,7 +74,7 @@ namespace FenriRio
             Common.AddRow(layout, "Admin email", new Label { Name = "lblEmail", Text = t.Email, AutoSize = true });
             Common.AddRow(layout, "Enabled", new Label { Name = "lblEnabled", Text = t.IsActivated ? "Yes" : "No", AutoSize = true });
             Common.AddRow(layout, "User plan", numUserPlan).Value = Math.Min(plan, numUserPlan.Maximum);
-            Common.AddRow(layout, "Storage plan (GB)", numStorageGB).Value = Math.Min(t.Quota / GB, numStorageGB.Maximum);
+            Common.AddRow(layout, "Storage plan (GB)", numStorageGB).Value = Math.Min(t.Quota / Common.GB, numStorageGB.Maximum);
             FlowLayoutPanel buttons = new FlowLayoutPanel { AutoSize = true };
             buttons.Controls.Add(Common.NewButton("btnApply", "Apply", OnApply));
             buttons.Controls.Add(Common.NewButton(t.IsActivated ? "btnDisable" : "btnEnable", t.IsActivated ? "Disable" : "Enable", OnEnableOrDisable));
@@ -92,7 +91,7 @@ namespace FenriRio
             {
                 foreach (user.SingleUser u in users.UserList)
                 {
-                    lvUsers.Items.Add(new ListViewItem(new string[] { u.FirstName + " " + u.LastName, u.Email, u.IsActivated ? "Yes" : "No", (u.Quota / GB).ToString() }));
+                    lvUsers.Items.Add(new ListViewItem(new string[] { u.FirstName + " " + u.LastName, u.Email, u.IsActivated ? "Yes" : "No", (u.Quota / Common.GB).ToString() }));
                 }
             }
             body.Controls.Add(lvUsers);

@@ -6,8 +6,6 @@ namespace FenriRio.Tests
 {
     public class TenantTests
     {
-        const long GB = 1024L * 1024 * 1024;
-
         /// <summary>
         /// Fills the client tab's create form and clicks Create.
         /// </summary>
@@ -36,7 +34,7 @@ namespace FenriRio.Tests
                 user.GladTeam team = t.SignIn(TestHost.AdminUser, TestHost.AdminPassword).GetTenant(tenant).Tenants[0];
                 Assert.Equal("ana@contoso.example", team.Email);
                 Assert.Equal("5", team.UserPlan);
-                Assert.Equal(20 * GB, team.Quota);
+                Assert.Equal(20 * Common.GB, team.Quota);
                 Assert.Contains("\"Orgnization\":\"Contoso Dental\"", t.SignIn(TestHost.AdminUser, TestHost.AdminPassword)
                     .HttpPostString(t.Url + "usermgmt.svc/gettenant", "<GetTenant><TenantId>" + tenant + "</TenantId></GetTenant>"));
 
